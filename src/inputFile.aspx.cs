@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Linq;
 
-public partial class step2 : System.Web.UI.Page
+public partial class inputFile : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -1,6 +1,6 @@
 using System;
 
-public partial class Default2 : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
+public partial class logout : System.Web.UI.Page, System.Web.SessionState.IRequiresSessionState
 {
     protected System.Web.UI.HtmlControls.HtmlForm form1;
 

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using BussinesRules;
 
-public partial class Final : System.Web.UI.Page
+public partial class blog_Final : System.Web.UI.Page
 {
     protected void Page_Load(object sender, EventArgs e)
     {

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using BussinesRules;
 
-public partial class confirm : System.Web.UI.Page
+public partial class blog_confirm : System.Web.UI.Page
 {     
     protected void Page_Load(object sender, EventArgs e)
     {
