@@ -6,15 +6,13 @@ public class MailTests
 {
     readonly Site site = new Site();
 
-    static List<string> NewMails(int before) => Site.Mails().Skip(before).ToList();
-
     [Fact]
     public void SignUpMailSendsTheConfirmationOnEveryLoad()
     {
-        int before = Site.Mails().Count;
+        var before = Site.MailFiles();
         site.Get("SignUpMail.aspx");
         site.Get("SignUpMail.aspx");
-        var mails = NewMails(before);
+        var mails = Site.MailsAfter(before);
         Assert.Equal(2, mails.Count);
         Assert.All(mails, m => Assert.Contains("To: info@vendor.example", m));
         Assert.All(mails, m => Assert.Contains("Content-Type: text/html", m));
@@ -26,10 +24,10 @@ public class MailTests
     {
         string id = "final 1/" + Guid.NewGuid();
         Site.Sql("insert into ValtanorCoInfCustomer (ValtanorCoInfCustomerID,ValtanorCoInfCustomerEmail,ValtanorCoInfCustomerEmailValidate) values (@p0,@p1,'0')", id, "owner@shop.example");
-        int before = Site.Mails().Count;
+        var before = Site.MailFiles();
         var page = site.Get("final.aspx?Ad=" + HttpUtility.UrlEncode("Shop & \"Co\"") + "&Coid=" + HttpUtility.UrlEncode(id));
         Assert.Contains("Shop &amp; &quot;Co&quot;", page.Html);
-        var mail = Assert.Single(NewMails(before));
+        var mail = Assert.Single(Site.MailsAfter(before));
         Assert.Contains("To: owner@shop.example", mail);
         Assert.Contains("confirm.aspx?id=" + HttpUtility.UrlEncode(id) + " \"", mail);
     }
@@ -39,10 +37,10 @@ public class MailTests
     {
         string id = Guid.NewGuid().ToString();
         Site.Sql("insert into ValtanorCoInfCustomer (ValtanorCoInfCustomerID,ValtanorCoInfCustomerEmail,ValtanorCoInfCustomerEmailValidate) values (@p0,@p1,'0')", id, "no-address");
-        int before = Site.Mails().Count;
+        var before = Site.MailFiles();
         var page = site.Get("final.aspx?Ad=x&Coid=" + id);
         Assert.EndsWith("final.aspx?Ad=x&Coid=" + id, page.Address);
-        Assert.Empty(NewMails(before));
+        Assert.Empty(Site.MailsAfter(before));
     }
 
     [Theory]

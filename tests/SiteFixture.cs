@@ -90,9 +90,9 @@ public class Site
         return table;
     }
 
-    /// <summary>The delivered mails, each as its headers and decoded body.</summary>
-    public static List<string> Mails() =>
-        Directory.GetFiles(Path.Combine(Root, "run/mail/new")).Select(file =>
+    /// <summary>The mails delivered after the given ones, each as its headers and decoded body.</summary>
+    public static List<string> MailsAfter(string[] before) =>
+        MailFiles().Except(before).Select(file =>
         {
             string[] parts = File.ReadAllText(file).Split("\n\n", 2);
             string body = parts[0].Contains("Content-Transfer-Encoding: base64")
@@ -100,4 +100,6 @@ public class Site
                 : parts[1];
             return parts[0] + "\n\n" + body;
         }).ToList();
+
+    public static string[] MailFiles() => Directory.GetFiles(Path.Combine(Root, "run/mail/new"));
 }
