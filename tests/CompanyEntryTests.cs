@@ -14,7 +14,7 @@ public class CompanyEntryTests
     static string Keywords(string html) =>
         string.Join(",", Regex.Matches(html, "<label for=\"CHKValtanorKeyword_\\d+\">([^<]+)</label>").Select(m => m.Groups[1].Value));
 
-    static (int Width, int Height) JpegSize(byte[] jpeg)
+    public static (int Width, int Height) JpegSize(byte[] jpeg)
     {
         for (int i = 2; ; i += 2 + (jpeg[i + 2] << 8 | jpeg[i + 3]))
             if (jpeg[i + 1] >= 0xC0 && jpeg[i + 1] <= 0xC3) return (jpeg[i + 7] << 8 | jpeg[i + 8], jpeg[i + 5] << 8 | jpeg[i + 6]);

@@ -253,7 +253,7 @@ class Reader(byte[] data)
 class Database
 {
     readonly SqliteConnection connection;
-    readonly Dictionary<string, (List<(string Name, object Default)> Parameters, string Body)> procedures = new(StringComparer.OrdinalIgnoreCase);
+    readonly Dictionary<string, (List<(string Name, string Type, object Default)> Parameters, string Body)> procedures = new(StringComparer.OrdinalIgnoreCase);
     static readonly Regex Tokens = new(@"N?'(?:[^']|'')*'|--[^\n]*|/\*[\s\S]*?\*/|\[[^\]]*\]|[@#\w]+|\S", RegexOptions.Compiled);
     static readonly Regex Translated = new(
         @"(?<keep>--[^\n]*|/\*[\s\S]*?\*/|'(?:[^']|'')*')|\bN(?<n>'(?:[^']|'')*')|(?<plus>\+)|\bSCOPE_IDENTITY\s*\(\s*\)(?<scope>)" +
@@ -282,7 +282,7 @@ class Database
         }
     }
 
-    /// <summary>Runs a named procedure with the caller's parameters.</summary>
+    /// <summary>Runs a named procedure with the caller's parameters, whole-number text taken as a number where the parameter is an INT.</summary>
     public void Call(string name, List<(string Name, object Value)> values, Tds w)
     {
         name = name.Split('.').Last().Trim('[', ']');
@@ -290,9 +290,9 @@ class Database
         var bound = new Dictionary<string, object>();
         foreach (var (parameter, value) in values)
         {
-            var declared = proc.Parameters.FirstOrDefault(p => p.Name.Equals(parameter, StringComparison.OrdinalIgnoreCase)).Name;
-            if (declared == null) throw new SqlError(8145, parameter + " is not a parameter for procedure " + name + ".");
-            bound[declared] = value;
+            var declared = proc.Parameters.FirstOrDefault(p => p.Name.Equals(parameter, StringComparison.OrdinalIgnoreCase));
+            if (declared.Name == null) throw new SqlError(8145, parameter + " is not a parameter for procedure " + name + ".");
+            bound[declared.Name] = value is string text && declared.Type.Contains("INT", StringComparison.OrdinalIgnoreCase) && long.TryParse(text, out long number) ? number : value;
         }
         foreach (var p in proc.Parameters) bound.TryAdd(p.Name, p.Default);
         Run(proc.Body, bound, w, true);
@@ -301,13 +301,13 @@ class Database
     /// <summary>Runs a batch or a procedure body with its variables bound, writing each statement's outcome.</summary>
     public void Run(string sql, Dictionary<string, object> variables, Tds w, bool inProc)
     {
-        var create = Regex.Match(sql, @"^\s*CREATE\s+PROC(?:EDURE)?\s+(?:\[?dbo\]?\.)?\[?(\w+)\]?(.*?)\bAS\b(.*)$", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+        var create = Regex.Match(sql, @"^(?:\s|--[^\n]*)*CREATE\s+PROC(?:EDURE)?\s+(?:\[?dbo\]?\.)?\[?(\w+)\]?(.*?)\bAS\b(.*)$", RegexOptions.Singleline | RegexOptions.IgnoreCase);
         if (create.Success)
         {
             var parameters = Split(create.Groups[2].Value, ",")
-                .Select(p => Regex.Match(p, @"(@\w+)[^=]*(?:=\s*(.+?))?\s*$", RegexOptions.Singleline))
+                .Select(p => Regex.Match(p, @"(@\w+)\s+([^=]+?)\s*(?:=\s*(.+?))?\s*$", RegexOptions.Singleline))
                 .Where(m => m.Success)
-                .Select(m => (m.Groups[1].Value, m.Groups[2].Success ? Scalar(m.Groups[2].Value, new()) : (object)DBNull.Value))
+                .Select(m => (m.Groups[1].Value, m.Groups[2].Value, m.Groups[3].Success ? Scalar(m.Groups[3].Value, new()) : (object)DBNull.Value))
                 .ToList();
             procedures[create.Groups[1].Value] = (parameters, create.Groups[3].Value);
             return;
