@@ -441,3 +441,24 @@ VALUES (N'1', 0, N'سارا', N'احمدی', N'09120000001', N'A', N'1', N'1', N
 INSERT INTO ValtanorLicenKey (ValtanorLicenKeyId, ValtanorLicenKeyCustomerInfId, ValtanorLicenKeyCode, ValtanorLicenKeyApprove) VALUES (1, N'2', N'LK-1002', N'X');
 INSERT INTO ValtanorFranchise (ValtanorFranchiseId, ValtanorFranchiseTitle) VALUES (1, N'شعبه مرکزی');
 GO
+
+-- The second site (blog/): blog review requests confirmed from a mailed link, and accounts
+-- activated from one.
+CREATE TABLE ValtanorBlogReview (
+    ValtanorBlogReviewId INT IDENTITY(1,1) PRIMARY KEY,
+    ValtanorBlogReviewMail NVARCHAR(200) NOT NULL,
+    ValtanorBlogReviewCode NVARCHAR(50) NOT NULL,
+    ValtanorBlogReviewWebSite NVARCHAR(200) NOT NULL,
+    ValtanorBlogReviewConfirm INT NOT NULL DEFAULT 0
+);
+CREATE TABLE ValtanorAccount (
+    ValtanorAccountId INT IDENTITY(1,1) PRIMARY KEY,
+    ValtanorAccountMail NVARCHAR(200) NOT NULL,
+    ValtanorAccountCode NVARCHAR(50) NOT NULL,
+    ValtanorAccountActive INT NOT NULL DEFAULT 0
+);
+GO
+
+INSERT INTO ValtanorBlogReview (ValtanorBlogReviewMail, ValtanorBlogReviewCode, ValtanorBlogReviewWebSite) VALUES (N'writer@blog.example', N'R-1001', N'blog.example/writer');
+INSERT INTO ValtanorAccount (ValtanorAccountMail, ValtanorAccountCode) VALUES (N'writer@blog.example', N'A-1001');
+GO
