@@ -9,6 +9,9 @@ CREATE TABLE ValtanorCoInfCustomer (
 );
 GO
 
+INSERT INTO ValtanorCoInfCustomer (ValtanorCoInfCustomerID, ValtanorCoInfCustomerEmail) VALUES (N'C-1001', N'owner@shop.example');
+GO
+
 -- Places: mainland > country > city.
 CREATE TABLE Valtanormainland (
     ValtanormainlandID INT NOT NULL PRIMARY KEY,
