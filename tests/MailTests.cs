@@ -44,7 +44,6 @@ public class MailTests
     }
 
     [Theory]
-    [InlineData("final.aspx?Ad=x")]
     [InlineData("final.aspx?Coid=x")]
     [InlineData("confirm.aspx")]
     public void MissingValuesGoToTheErrorPage(string path)

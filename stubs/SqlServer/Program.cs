@@ -357,6 +357,7 @@ class Database
             else if (v == "END" && cases > 0) cases--;
             else if (level == 0 && cases == 0 && (v == ";" || v == "END" || v == "ELSE")) break;
         }
+        if (at == first) throw new SqlError(156, "Incorrect syntax near the keyword '" + t[at].Value + "'.");
         if (!run) return;
         if (word == "EXEC" || word == "EXECUTE")
         {
