@@ -397,7 +397,7 @@ CREATE PROCEDURE proc_Provider @constr NVARCHAR(50), @style NVARCHAR(50), @subsy
     @filter NVARCHAR(2000), @userid NVARCHAR(50), @langid INT
 AS
 IF @style = 'readfilterprint'
-    EXEC (CONCAT('SELECT ', @txtcommand, ' FROM ValtanorProvider LEFT JOIN ValtanorFranchise ON ValtanorFranchiseId = ValtanorProviderGroupId WHERE ', @filter));
+    EXEC ('SELECT ' + @txtcommand + ' FROM ValtanorProvider LEFT JOIN ValtanorFranchise ON ValtanorFranchiseId = ValtanorProviderGroupId WHERE ' + @filter);
 IF @style = 'final' AND @txtcommand = 'LogProviderSave'
 BEGIN
     INSERT INTO ValtanorProviderLog (ValtanorProviderLogProviderId, ValtanorProviderLogCommand, ValtanorProviderLogText, ValtanorProviderLogUserId)
