@@ -6,7 +6,7 @@ public partial class logout : System.Web.UI.Page, System.Web.SessionState.IRequi
 
     protected void Page_Load(object sender, EventArgs e)
     {
-
+        Session.Abandon();
     }
     /// <summary>
     /// Casts the request's profile, and throws InvalidCastException if the configured profile type
