@@ -17,6 +17,16 @@
                 });
         }
         function printpage(url) { window.open(url, '_blank'); }
+        // Before the form posts, writes an uploaded background ("id$path" in hndOrginalBackground) into
+        // hndBackground as BtnSave_Click reads it: "!" and eleven "!"-separated fields, the logo position as field 10.
+        window.addEventListener('load', function () {
+            document.getElementById('Form1').addEventListener('submit', function () {
+                var background = document.getElementById('hndOrginalBackground').value;
+                if (background == '') return;
+                var fields = background.split('$').concat(['', '', '', '', '', '', '', '', document.getElementById('logoPosition').value]);
+                document.getElementById('hndBackground').value = '!' + fields.join('!');
+            });
+        });
     </script>
 </head>
 <body>
@@ -40,7 +50,11 @@
             SelectCommand="select ValtanorgroupID,ValtanorgroupName from Valtanorgroup order by ValtanorgroupIndex" />
         <asp:SqlDataSource ID="SqlDataSourceCompany" runat="server" ConnectionString="<%$ ConnectionStrings:cnn %>"
             SelectCommand="select ValtanorCompanyInfId,ValtanorCompanyInfName from ValtanorCompanyInfTbl" />
+        <asp:SqlDataSource ID="SqlDataSourceProvider" runat="server" ConnectionString="<%$ ConnectionStrings:cnn %>"
+            SelectCommand="select ValtanorProviderId,ValtanorProviderFirstName from ValtanorProvider order by ValtanorProviderId" />
         <table>
+            <tr><td>تامین کننده</td><td><asp:DropDownList ID="drpProvider" runat="server" AppendDataBoundItems="true" DataSourceID="SqlDataSourceProvider"
+                DataTextField="ValtanorProviderFirstName" DataValueField="ValtanorProviderId" onchange="document.getElementById('HF_CompanyInf').value = this.value;"><asp:ListItem Text="تامین کننده جدید" Value="0" /></asp:DropDownList></td></tr>
             <tr><td>شرکت</td><td><asp:DropDownList ID="drpCompanyInf" runat="server" AutoPostBack="true" AppendDataBoundItems="true" DataSourceID="SqlDataSourceCompany"
                 DataTextField="ValtanorCompanyInfName" DataValueField="ValtanorCompanyInfId" OnSelectedIndexChanged="drpCompanyInf_SelectedIndexChanged"><asp:ListItem Text="" Value="0" /></asp:DropDownList></td></tr>
             <tr><td>مشتری</td><td><asp:TextBox ID="txtname" runat="server" list="customers" autocomplete="off" onkeyup="complete(this.value)" /><datalist id="customers"></datalist></td></tr>
@@ -65,7 +79,8 @@
                     <tr><td><asp:Calendar ID="calFromShamsi" runat="server" OnSelectionChanged="calFromShamsi_SelectionChanged" /></td></tr>
                 </table></td></tr>
             <tr><td>لوگو</td><td><asp:FileUpload ID="FileUploadLogoCompanyInf" runat="server" /> <asp:Button ID="btnSaveFile" runat="server" Text="بارگذاری لوگو" OnClick="btnSaveFile_Click" /></td></tr>
-            <tr><td>تصویر زمینه</td><td><asp:FileUpload ID="FileUploadBakgroundCompanyInf" runat="server" /> <asp:Button ID="btnSaveBackgroundFile" runat="server" Text="بارگذاری تصویر زمینه" OnClick="btnSaveBackgroundFile_Click" /></td></tr>
+            <tr><td>تصویر زمینه</td><td><asp:FileUpload ID="FileUploadBakgroundCompanyInf" runat="server" /> <asp:Button ID="btnSaveBackgroundFile" runat="server" Text="بارگذاری تصویر زمینه" OnClick="btnSaveBackgroundFile_Click" />
+                جای لوگو <select id="logoPosition" name="logoPosition"><option value="h">أفقی</option><option value="v">عمودی</option></select></td></tr>
         </table>
         <asp:Button ID="BtnSave" runat="server" Text="ثبت" OnClick="BtnSave_Click" />
         <asp:Label ID="LBLmessage" runat="server" ForeColor="Red" />

@@ -31,6 +31,8 @@ public class AdminTests
         Assert.Contains("مدیر سایت", step2);
         Assert.Contains("printpage(&quot;PrintShapshotCompanyInf.aspx?id=1&quot;);", step2);
         Assert.Contains("admin", site.Get("PrintShapshotCompanyInf.aspx?id=1").Html);
+        site.Get("exit-admin");
+        Assert.EndsWith("/in-admin", site.Get("step2.aspx").Address);
     }
 
     [Fact]
@@ -72,9 +74,12 @@ public class AdminTests
         Assert.Equal("مریم کریمی", row["ValtanorProviderLastPerson"]);
         string id = row["ValtanorProviderId"].ToString();
 
+        string step2 = site.Get("step2.aspx").Html;
+        string listed = Regex.Match(Regex.Match(step2, "<select name=\"drpProvider\"[\\s\\S]*?</select>").Value, "value=\"(\\d+)\">" + name + "<").Groups[1].Value;
+        Assert.Equal(id, listed);
         var fields = Provider(name + " 2");
-        fields["HF_CompanyInf"] = id;
-        var updated = site.Postback("step2.aspx", site.Get("step2.aspx").Html, fields);
+        fields["drpProvider"] = fields["HF_CompanyInf"] = listed;
+        var updated = site.Postback("step2.aspx", step2, fields);
         Assert.Contains("اطلاعات تامین کننده ویرایش شد", updated.Html);
         Assert.Equal(name + " 2", Site.Sql("select ValtanorProviderFirstName from ValtanorProvider where ValtanorProviderId=@p0", id).Rows[0][0]);
         Assert.Single(Site.Sql("select * from ValtanorProviderLog where ValtanorProviderLogCommand='LogProviderSave' and ValtanorProviderLogProviderId=@p0 and ValtanorProviderLogText like @p1", id, name + " |%").Rows);
@@ -142,6 +147,22 @@ public class AdminTests
             ? Site.Sql("select ValtanorCompanyInfLogoImageSrc from ValtanorCompanyInfLogo where ValtanorCompanyInfLogoId=@p0", id)
             : Site.Sql("select ValtanorCompanyInfBackgroundWebImageSrc from ValtanorCompanyInfBackgroundWeb where ValtanorCompanyInfBackgroundWebId=@p0", id);
         Assert.EndsWith(rows.Rows[0][0].ToString(), path);
+    }
+
+    [Fact]
+    public void ASaveAfterABackgroundUploadKeepsItWithTheLogoPosition()
+    {
+        byte[] image = File.ReadAllBytes(Path.Combine(Site.Root, "tests/data/banner.jpg"));
+        var page = site.Postback("step2.aspx", SignIn(), new() { ["btnSaveBackgroundFile"] = "x" }, "", ("FileUploadBakgroundCompanyInf", "banner.jpg", "image/jpeg", image));
+        Assert.Contains("<option value=\"v\">عمودی</option>", page.Html);
+        string name = "Provider " + Guid.NewGuid();
+        var fields = Provider(name);
+        // What the page's script writes before the form posts, with عمودی chosen.
+        fields["hndBackground"] = "!" + Field(page.Html, "hndOrginalBackground").Replace("$", "!") + "!!!!!!!!!v";
+        Assert.EndsWith("/Index", site.Postback("step2.aspx", page.Html, fields).Address);
+        var row = Site.Sql("select ValtanorBackPictureHouse, ValtanorPositionLogo from ValtanorProvider where ValtanorProviderFirstName=@p0", name).Rows[0];
+        Assert.Equal(fields["hndBackground"], row[0]);
+        Assert.Equal("عمودی", row[1]);
     }
 
     [Theory]
