@@ -13,6 +13,7 @@ using System.Web.UI.HtmlControls;
 public partial class step2 : System.Web.UI.Page
 {
     ConnectionManager.SQLDB sq = new SQLDB(ConnectionManager.DbSetting.SqlDbSetting.SqlSupport.ConnectionString);
+    static readonly string[] ImageExtensions = { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".ico" };
     #region Load
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -476,7 +477,7 @@ public partial class step2 : System.Web.UI.Page
 
     protected void btnSaveFile_Click(object sender, EventArgs e)
     {
-        if (FileUploadLogoCompanyInf.PostedFile.FileName != "")
+        if (FileUploadLogoCompanyInf.PostedFile.FileName != "" && ImageExtensions.Contains(Path.GetExtension(FileUploadLogoCompanyInf.PostedFile.FileName).ToLower()))
         {
             if (FileUploadLogoCompanyInf.PostedFile.ContentType == "image/pjpeg" ||
                 FileUploadLogoCompanyInf.PostedFile.ContentType == "image/gif" ||
@@ -568,7 +569,7 @@ public partial class step2 : System.Web.UI.Page
     #region Btn upload background
     protected void btnSaveBackgroundFile_Click(object sender, EventArgs e)
     {
-        if (FileUploadBakgroundCompanyInf.PostedFile.FileName != "")
+        if (FileUploadBakgroundCompanyInf.PostedFile.FileName != "" && ImageExtensions.Contains(Path.GetExtension(FileUploadBakgroundCompanyInf.PostedFile.FileName).ToLower()))
         {
             if (FileUploadBakgroundCompanyInf.PostedFile.ContentType == "image/pjpeg" ||
                 FileUploadBakgroundCompanyInf.PostedFile.ContentType == "image/gif" ||

@@ -138,7 +138,9 @@ public class AdminTests
     public void AnUploadIsResizedAndStored(string button, string upload, string file, string idField, string pathField, int width, int height)
     {
         byte[] image = File.ReadAllBytes(Path.Combine(Site.Root, "tests/data", file));
-        var page = site.Postback("step2.aspx", SignIn(), new() { [button] = "x" }, "", (upload, file, "image/jpeg", image));
+        var refused = site.Postback("step2.aspx", SignIn(), new() { [button] = "x" }, "", (upload, "image.aspx", "image/jpeg", image));
+        Assert.Equal("", Field(refused.Html, pathField));
+        var page = site.Postback("step2.aspx", refused.Html, new() { [button] = "x" }, "", (upload, file, "image/jpeg", image));
         string path = Field(page.Html, pathField);
         Assert.Matches("^favicon.ico/\\d+.jpg$", path);
         Assert.Equal((width, height), CompanyEntryTests.JpegSize(File.ReadAllBytes(Path.Combine(Site.Root, "src", path))));
