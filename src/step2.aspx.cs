@@ -70,9 +70,11 @@ public partial class step2 : System.Web.UI.Page
     #region AUtoc
 
     [System.Web.Script.Services.ScriptMethod()]
-    [System.Web.Services.WebMethod]
+    [System.Web.Services.WebMethod(EnableSession = true)]
     public static List<string> GetCompletionList(string prefixText, int count)
     {
+        if (HttpContext.Current.Session["useru"] == null || HttpContext.Current.Session["useru"].ToString() == "")
+            return new List<string>();
         var sqc = new ConnectionManager.SQLDB(ConnectionManager.DbSetting.SqlDbSetting.SqlSupport.ConnectionString);
         var result = sqc.runsqlread("Proc_CustomerInfRead", new
         {
@@ -694,9 +696,11 @@ public partial class step2 : System.Web.UI.Page
     #endregion
     #region Copy List Customer Load
     [System.Web.Script.Services.ScriptMethod()]
-    [System.Web.Services.WebMethod]
+    [System.Web.Services.WebMethod(EnableSession = true)]
     public static List<string> GetautocompleteComInf(string prefixText)
     {
+        if (HttpContext.Current.Session["useru"] == null || HttpContext.Current.Session["useru"].ToString() == "")
+            return new List<string>();
         ConnectionManager.SQLDB sq = new SQLDB(ConnectionManager.DbSetting.SqlDbSetting.SqlSupport.ConnectionString);
         var result = sq.runsqlread("Proc_CustomerInfRead", new
         {

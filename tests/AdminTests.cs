@@ -1,5 +1,4 @@
 using System.Net;
-using System.Text;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -170,10 +169,10 @@ public class AdminTests
     [Theory]
     [InlineData("GetCompletionList", "{\"prefixText\":\"علی\",\"count\":10}", "[\"علی رضایی****2\"]")]
     [InlineData("GetautocompleteComInf", "{\"prefixText\":\"سارا\"}", "[\"سارا احمدی****1\"]")]
-    public void PageMethodsListTheCustomersOfAPrefix(string method, string body, string list)
+    public void PageMethodsListTheCustomersOfAPrefixOnlyAfterTheSignIn(string method, string body, string list)
     {
-        var http = new HttpClient { BaseAddress = new Uri(Site.Url) };
-        var answer = http.PostAsync("step2.aspx/" + method, new StringContent(body, Encoding.UTF8, "application/json")).Result;
-        Assert.Equal("{\"d\":" + list + "}", System.Text.RegularExpressions.Regex.Unescape(answer.Content.ReadAsStringAsync().Result));
+        Assert.Equal("{\"d\":[]}", site.PostJson("step2.aspx/" + method, body));
+        SignIn();
+        Assert.Equal("{\"d\":" + list + "}", Regex.Unescape(site.PostJson("step2.aspx/" + method, body)));
     }
 }

@@ -80,6 +80,10 @@ public class Site
         return (response.RequestMessage.RequestUri.PathAndQuery, response.Content.ReadAsStringAsync().Result);
     }
 
+    /// <summary>Posts JSON as a page's script does; returns the answer's text.</summary>
+    public string PostJson(string path, string json) =>
+        http.PostAsync(path, new StringContent(json, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+
     /// <summary>Runs SQL on the site's database with values as @p0, @p1, ...; returns the rows.</summary>
     public static DataTable Sql(string sql, params object[] values)
     {
