@@ -685,9 +685,9 @@ public partial class step2 : System.Web.UI.Page
 
                 txtname.Text = result1.Rows[0]["ValtanorCustomerInfName"].ToString() + ' ' + result1.Rows[0]["ValtanorCustomerInfLastName"].ToString();
 
-                Dropcountry.SelectedValue = result1.Rows[0]["ValtanorCustomerInfcountryID"].ToString();
-                Dropmainland.SelectedValue = result1.Rows[0]["ValtanorCustomerInfmainlandID"].ToString();
-                DropCity.SelectedValue = result1.Rows[0]["ValtanorCustomerInfCityID"].ToString();
+                Dropcountry.SelectedIndex = Dropcountry.Items.IndexOf(Dropcountry.Items.FindByValue(result1.Rows[0]["ValtanorCustomerInfcountryID"].ToString()));
+                Dropmainland.SelectedIndex = Dropmainland.Items.IndexOf(Dropmainland.Items.FindByValue(result1.Rows[0]["ValtanorCustomerInfmainlandID"].ToString()));
+                DropCity.SelectedIndex = DropCity.Items.IndexOf(DropCity.Items.FindByValue(result1.Rows[0]["ValtanorCustomerInfCityID"].ToString()));
                 HF_Cus.Value = result1.Rows[0]["ValtanorCustomerInfId"].ToString();
                 TXTCompanyInfTel.Text = result1.Rows[0]["ValtanorCustomerInfCellNumber"].ToString();
             }

@@ -115,10 +115,19 @@ public class AdminTests
     [Fact]
     public void PickingACompanyShowsItsRowAndFillsTheCustomer()
     {
-        var picked = site.Postback("step2.aspx", SignIn(), new() { ["drpCompanyInf"] = "1" }, "drpCompanyInf");
+        string step2 = SignIn();
+        var picked = site.Postback("step2.aspx", step2, new() { ["drpCompanyInf"] = "1" }, "drpCompanyInf");
         Assert.Contains("021-88000000", picked.Html);
         Assert.Equal("سارا احمدی", Field(picked.Html, "txtname"));
         Assert.Equal("09120000001", Field(picked.Html, "TXTCompanyInfTel"));
+
+        // The customer's province (آسیا) is not among Germany's: the pick fills the customer and chooses no province.
+        var germany = site.Postback("step2.aspx", step2, new() { ["Dropcountry"] = "3" }, "Dropcountry");
+        var repicked = site.Postback("step2.aspx", germany.Html, new() { ["Dropcountry"] = "3", ["Dropmainland"] = "2", ["drpCompanyInf"] = "1" }, "drpCompanyInf");
+        Assert.Equal("سارا احمدی", Field(repicked.Html, "txtname"));
+        Assert.Contains("<option selected=\"selected\" value=\"1\">ایران</option>", repicked.Html);
+        Assert.Equal("استان را انتخاب کنید....,اروپا", Options(repicked.Html, "Dropmainland"));
+        Assert.DoesNotContain("selected=\"selected\" value=\"2\">اروپا", repicked.Html);
     }
 
     [Fact]
