@@ -122,7 +122,7 @@ public partial class inputFile : System.Web.UI.Page
         int c;
         try
         {
-            c = Convert.ToInt16(ds.Tables[0].Rows[0].ItemArray[0]) + 1;
+            c = Convert.ToInt32(ds.Tables[0].Rows[0].ItemArray[0]) + 1;
         }
         catch
         {
