@@ -191,7 +191,7 @@ public partial class inputFile : System.Web.UI.Page
         {
             System.IO.FileInfo UploadFile = new System.IO.FileInfo(this.FileUploadBannerUp.FileName);
             string FileType = UploadFile.Extension;
-            if (FileType == ".jpg" || FileType == ".jpeg")
+            if (FileType.ToLower() == ".jpg" || FileType.ToLower() == ".jpeg")
             {
                 System.Drawing.Image UploadReader = System.Drawing.Image.FromStream(this.FileUploadBannerUp.PostedFile.InputStream);
 
@@ -240,7 +240,7 @@ public partial class inputFile : System.Web.UI.Page
         {
             System.IO.FileInfo UploadFile = new System.IO.FileInfo(this.FileUploadLogo.FileName);
             string FileType = UploadFile.Extension;
-            if (FileType == ".jpg" || FileType == ".jpeg")
+            if (FileType.ToLower() == ".jpg" || FileType.ToLower() == ".jpeg")
             {
 
                 System.Drawing.Image UploadReader = System.Drawing.Image.FromStream(this.FileUploadLogo.PostedFile.InputStream);
@@ -292,7 +292,7 @@ public partial class inputFile : System.Web.UI.Page
         {
             System.IO.FileInfo UploadFile = new System.IO.FileInfo(this.FileUploadimg1.FileName);
             string FileType = UploadFile.Extension;
-            if (FileType == ".jpg" || FileType == ".jpeg")
+            if (FileType.ToLower() == ".jpg" || FileType.ToLower() == ".jpeg")
             {
                 System.Drawing.Image UploadReader = System.Drawing.Image.FromStream(this.FileUploadimg1.PostedFile.InputStream);
 
@@ -343,7 +343,7 @@ public partial class inputFile : System.Web.UI.Page
         {
             System.IO.FileInfo UploadFile = new System.IO.FileInfo(this.FileUploadimg2.FileName);
             string FileType = UploadFile.Extension;
-            if (FileType == ".jpg" || FileType == ".jpeg")
+            if (FileType.ToLower() == ".jpg" || FileType.ToLower() == ".jpeg")
             {
                 System.Drawing.Image UploadReader = System.Drawing.Image.FromStream(this.FileUploadimg2.PostedFile.InputStream);
 
@@ -396,7 +396,7 @@ public partial class inputFile : System.Web.UI.Page
         {
             System.IO.FileInfo UploadFile = new System.IO.FileInfo(this.FileUploadimgGroup.FileName);
             string FileType = UploadFile.Extension;
-            if (FileType == ".jpg" || FileType == ".jpeg")
+            if (FileType.ToLower() == ".jpg" || FileType.ToLower() == ".jpeg")
             {
                 System.Drawing.Image UploadReader = System.Drawing.Image.FromStream(this.FileUploadimgGroup.PostedFile.InputStream);
 
