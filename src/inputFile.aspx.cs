@@ -198,6 +198,7 @@ public partial class inputFile : System.Web.UI.Page
                 UploadImageSizeHeight = UploadReader.PhysicalDimension.Height;
 
                 UploadImageSizeWidth = UploadReader.PhysicalDimension.Width;
+                UploadReader.Dispose();
                 if ((Convert.ToUInt64(UploadImageSizeHeight) < 320) || (Convert.ToUInt64(UploadImageSizeWidth) < 1000))
                 {
                     this.Label3.Text = "اندازه فایل از اندازه مورد نظر کوچکتر می باشد";
@@ -248,6 +249,7 @@ public partial class inputFile : System.Web.UI.Page
                 UploadImageSizeHeight = UploadReader.PhysicalDimension.Height;
 
                 UploadImageSizeWidth = UploadReader.PhysicalDimension.Width;
+                UploadReader.Dispose();
                 if ((Convert.ToUInt64(UploadImageSizeHeight) < 150) || (Convert.ToUInt64(UploadImageSizeWidth) < 150))
                 {
                     this.Label3.Text = "اندازه فایل از اندازه مورد نظر کوچکتر می باشد";
@@ -299,6 +301,7 @@ public partial class inputFile : System.Web.UI.Page
                 UploadImageSizeHeight = UploadReader.PhysicalDimension.Height;
 
                 UploadImageSizeWidth = UploadReader.PhysicalDimension.Width;
+                UploadReader.Dispose();
                 if ((Convert.ToUInt64(UploadImageSizeHeight) < 355) || (Convert.ToUInt64(UploadImageSizeWidth) < 732))
                 {
                     this.Label3.Text = "اندازه فایل از اندازه مورد نظر کوچکتر می باشد";
@@ -350,6 +353,7 @@ public partial class inputFile : System.Web.UI.Page
                 UploadImageSizeHeight = UploadReader.PhysicalDimension.Height;
 
                 UploadImageSizeWidth = UploadReader.PhysicalDimension.Width;
+                UploadReader.Dispose();
                 if ((Convert.ToUInt64(UploadImageSizeHeight) < 355) || (Convert.ToUInt64(UploadImageSizeWidth) < 732))
                 {
                     this.Label3.Text = "اندازه فایل از اندازه مورد نظر کوچکتر می باشد";
@@ -403,6 +407,7 @@ public partial class inputFile : System.Web.UI.Page
                 UploadImageSizeHeight = UploadReader.PhysicalDimension.Height;
 
                 UploadImageSizeWidth = UploadReader.PhysicalDimension.Width;
+                UploadReader.Dispose();
                 if ((Convert.ToUInt64(UploadImageSizeHeight) < 293) || (Convert.ToUInt64(UploadImageSizeWidth) < 370))
                 {
                     this.Label3.Text = "اندازه فایل از اندازه مورد نظر کوچکتر می باشد";
