@@ -549,6 +549,8 @@ public partial class step2 : System.Web.UI.Page
                 var bmp = new System.Drawing.Bitmap(img, Width, Height);
                 ParsICTImage.ConvertImage convertImageClass = new ParsICTImage.ConvertImage();
                 convertImageClass.SaveImageWithoutCopyright(bmp, Server.MapPath(Path2));
+                bmp.Dispose();
+                img.Dispose();
 
                 #endregion
 
@@ -641,6 +643,8 @@ public partial class step2 : System.Web.UI.Page
                 var bmp = new System.Drawing.Bitmap(img, Width, Height);
                 ParsICTImage.ConvertImage convertImageClass = new ParsICTImage.ConvertImage();
                 convertImageClass.SaveImageWithoutCopyright(bmp, Server.MapPath(Path2));
+                bmp.Dispose();
+                img.Dispose();
 
                 #endregion
 
