@@ -262,6 +262,7 @@ public partial class step2 : System.Web.UI.Page
                     userid = tfconstant.Userid.ToString(),
                     langid = tfconstant.Lang0
                 });
+                long.TryParse(Convert.ToString(custinfolog.Rows[0][0]), out logno);
                 DataTable personl = sq.runsqlread("Proc_CompanyInfRead", new
                 {
                     ValtanorComInfID = 0,

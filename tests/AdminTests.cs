@@ -81,8 +81,9 @@ public class AdminTests
         var updated = site.Postback("step2.aspx", step2, fields);
         Assert.Contains("اطلاعات تامین کننده ویرایش شد", updated.Html);
         Assert.Equal(name + " 2", Site.Sql("select ValtanorProviderFirstName from ValtanorProvider where ValtanorProviderId=@p0", id).Rows[0][0]);
-        Assert.Single(Site.Sql("select * from ValtanorProviderLog where ValtanorProviderLogCommand='LogProviderSave' and ValtanorProviderLogProviderId=@p0 and ValtanorProviderLogText like @p1", id, name + " |%").Rows);
-        Assert.Single(Site.Sql("select * from ValtanorProviderLog where ValtanorProviderLogCommand='LogProviderSaveLog' and ValtanorProviderLogText=@p0", "0**" + id).Rows);
+        var log = Site.Sql("select ValtanorProviderLogId from ValtanorProviderLog where ValtanorProviderLogCommand='LogProviderSave' and ValtanorProviderLogProviderId=@p0 and ValtanorProviderLogText like @p1", id, name + " |%").Rows;
+        Assert.Single(log);
+        Assert.Single(Site.Sql("select * from ValtanorProviderLog where ValtanorProviderLogCommand='LogProviderSaveLog' and ValtanorProviderLogText=@p0", log[0][0] + "**" + id).Rows);
     }
 
     [Fact]
