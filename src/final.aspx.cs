@@ -113,8 +113,10 @@ using System.Web.UI.WebControls.WebParts;
                     }
                     catch
                     {
-                        // Response.Redirect ends the request by default, so the reader and
-                        // connection below are not closed on this path.
+                        // Response.Redirect ends the request, so the reader and connection are
+                        // closed first.
+                        dr1.Close();
+                        Cnn1.Close();
                         Response.Redirect("error.aspx");
                     }
                 }
