@@ -21,8 +21,7 @@ public partial class RegistrationConfirmationPage : System.Web.UI.Page, System.W
     protected void Page_Load(object sender, EventArgs e)
     {
         {
-            // Any exception from building or sending is caught and discarded, so the page renders
-            // the same whether or not the mail went out.
+            // Any exception from building or sending goes to error.aspx.
             try
             {
                 string ToEmail = "info@vendor.example";
@@ -79,7 +78,7 @@ public partial class RegistrationConfirmationPage : System.Web.UI.Page, System.W
             }
             catch
             {
-                
+                Response.Redirect("error.aspx");
             }
         }
     }
