@@ -79,7 +79,7 @@ public partial class step2 : System.Web.UI.Page
         var result = sqc.runsqlread("Proc_CustomerInfRead", new
         {
             ValtanorCustomerInfId = 0,
-            ValtanorCustomerInfLangId = 0,
+            ValtanorCustomerInfLangId = tfconstant.Lang0,
             Search = prefixText
         });
         List<string> data = result.AsEnumerable()
@@ -118,7 +118,7 @@ public partial class step2 : System.Web.UI.Page
                     DataTable result2 = sq.runsqlread("Proc_EmployeeInfRead", new
                     {
                         ValtanorEmployeeInfId = 0,
-                        ValtanorEmployeeInfLangId = 0,
+                        ValtanorEmployeeInfLangId = tfconstant.Lang0,
                         Search = ""
                     });
                     personl = result2;
@@ -382,7 +382,7 @@ public partial class step2 : System.Web.UI.Page
         var Dropmainlanddata = sq.runsqlread("Proc_ValtanormainlandRead", new
         {
             ValtanormainlandId = 0,
-            ValtanormainlandLangId = 0,
+            ValtanormainlandLangId = tfconstant.Lang0,
             ValtanormainlandCountryId = Dropcountry.SelectedValue,
             Search = "  ",
         });
@@ -403,7 +403,7 @@ public partial class step2 : System.Web.UI.Page
         var DropCitydata = sq.runsqlread("Proc_ValtanorCityRead", new
         {
             ValtanorCityId = 0,
-            ValtanorCityLangId = 0,
+            ValtanorCityLangId = tfconstant.Lang0,
             ValtanorCityMainlandId = Dropmainland.SelectedValue,
             Search = "  ",
         });
@@ -681,7 +681,7 @@ public partial class step2 : System.Web.UI.Page
             DataTable result1 = sq.runsqlread("Proc_CustomerInfRead", new
             {
                 ValtanorCustomerInfId = 0,
-                ValtanorCustomerInfLangId = 0,
+                ValtanorCustomerInfLangId = tfconstant.Lang0,
                 Search = Session["searchkeyvalue"]
             });
 
@@ -710,7 +710,7 @@ public partial class step2 : System.Web.UI.Page
         var result = sq.runsqlread("Proc_CustomerInfRead", new
         {
             ValtanorCustomerInfId = 0,
-            ValtanorCustomerInfLangId = 0,
+            ValtanorCustomerInfLangId = tfconstant.Lang0,
             Search = prefixText
         });
         List<string> data = result.AsEnumerable()
