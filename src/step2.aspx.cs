@@ -115,27 +115,24 @@ public partial class step2 : System.Web.UI.Page
                 if (hod_TypeID.Value == "191" || hod_TypeID.Value == "23" || hod_TypeID.Value == "190")
                 {
 
-                    DataTable result2 = sq.runsqlread("Proc_EmployeeInfRead", new
+                    personl = sq.runsqlread("Proc_EmployeeInfRead", new
                     {
                         ValtanorEmployeeInfId = 0,
                         ValtanorEmployeeInfLangId = tfconstant.Lang0,
                         Search = ""
                     });
-                    personl = result2;
                     registeruser = Session["employid"].ToString();
                 }
                 else
                 {
 
-                    DataTable result2 = sq.runsqlread("Proc_CompanyInfRead", new
+                    personl = sq.runsqlread("Proc_CompanyInfRead", new
                     {
                         ValtanorComInfID = 0,
                         ValtanorComInfLangID = tfconstant.Lang0,
                         ValtanorComInfEmpID = 0,
                         Search = ""
                     });
-
-                    personl = result2;
                     registeruser = "0";
                 }
 
