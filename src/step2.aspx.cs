@@ -136,7 +136,7 @@ public partial class step2 : System.Web.UI.Page
                     registeruser = "0";
                 }
 
-                string CompanyInfPosinoLogo = "", CompanyInfBacklogo = "", CompanyInfLogo="";
+                string CompanyInfPositionLogo = "", CompanyInfBacklogo = "", CompanyInfLogo="";
 
                 if (hndBackground.Value.Trim() != "")
                 {
@@ -145,12 +145,12 @@ public partial class step2 : System.Web.UI.Page
 
                     if (aa[10] == "h")
                     {
-                        CompanyInfPosinoLogo = "أفقی";
+                        CompanyInfPositionLogo = "أفقی";
                         CompanyInfBacklogo = hndBackground.Value;
                     }
                     else if (aa[10] == "v")
                     {
-                        CompanyInfPosinoLogo = "عمودی";
+                        CompanyInfPositionLogo = "عمودی";
                         CompanyInfBacklogo = hndBackground.Value;
                     }
                 }
@@ -220,7 +220,7 @@ public partial class step2 : System.Web.UI.Page
                     ValtanorDamagedPoint=0,
                     ValtanorExpertPoint=0,
                     ValtanorBackPictureHouse=CompanyInfBacklogo,
-                    ValtanorPositionLogo=CompanyInfPosinoLogo,
+                    ValtanorPositionLogo=CompanyInfPositionLogo,
                     ValtanorProviderPhotographerShare=0,
                     ValtanorProviderPrintingShare=0
 
@@ -267,7 +267,7 @@ public partial class step2 : System.Web.UI.Page
                     ValtanorComInfEmpID = 0,
                     Search = ""
                 });
-                string CompanyInfPosinoLogo = "", CompanyInfBacklogo = "", CompanyInfLogo="";
+                string CompanyInfPositionLogo = "", CompanyInfBacklogo = "", CompanyInfLogo="";
                 if (hndBackground.Value.Trim() != "")
                 {
                     string Newname = hndBackground.Value.Trim().Substring(1, hndBackground.Value.Trim().Length - 1);
@@ -275,12 +275,12 @@ public partial class step2 : System.Web.UI.Page
 
                     if (aa[10] == "h")
                     {
-                        CompanyInfPosinoLogo = "أفقی";
+                        CompanyInfPositionLogo = "أفقی";
                         CompanyInfBacklogo = hndBackground.Value;
                     }
                     else if (aa[10] == "v")
                     {
-                        CompanyInfPosinoLogo = "عمودی";
+                        CompanyInfPositionLogo = "عمودی";
                         CompanyInfBacklogo = hndBackground.Value;
                     }
                 }
@@ -349,7 +349,7 @@ public partial class step2 : System.Web.UI.Page
                     ValtanorDamagedPoint=0,
                     ValtanorExpertPoint=0,
                     ValtanorBackPictureHouse=CompanyInfBacklogo,
-                    ValtanorPositionLogo=CompanyInfPosinoLogo,
+                    ValtanorPositionLogo=CompanyInfPositionLogo,
                     ValtanorProviderPhotographerShare=0,
                     ValtanorProviderPrintingShare=0
                 }).Tables[0].Rows[0][0];
