@@ -141,14 +141,14 @@ public partial class step2 : System.Web.UI.Page
                 if (hndBackground.Value.Trim() != "")
                 {
                     string Newname = hndBackground.Value.Trim().Substring(1, hndBackground.Value.Trim().Length - 1);
-                    string[] aa = Newname.Split('!');
+                    string[] BackgroundFields = Newname.Split('!');
 
-                    if (aa[10] == "h")
+                    if (BackgroundFields[10] == "h")
                     {
                         CompanyInfPositionLogo = "أفقی";
                         CompanyInfBacklogo = hndBackground.Value;
                     }
-                    else if (aa[10] == "v")
+                    else if (BackgroundFields[10] == "v")
                     {
                         CompanyInfPositionLogo = "عمودی";
                         CompanyInfBacklogo = hndBackground.Value;
@@ -271,14 +271,14 @@ public partial class step2 : System.Web.UI.Page
                 if (hndBackground.Value.Trim() != "")
                 {
                     string Newname = hndBackground.Value.Trim().Substring(1, hndBackground.Value.Trim().Length - 1);
-                    string[] aa = Newname.Split('!');
+                    string[] BackgroundFields = Newname.Split('!');
 
-                    if (aa[10] == "h")
+                    if (BackgroundFields[10] == "h")
                     {
                         CompanyInfPositionLogo = "أفقی";
                         CompanyInfBacklogo = hndBackground.Value;
                     }
-                    else if (aa[10] == "v")
+                    else if (BackgroundFields[10] == "v")
                     {
                         CompanyInfPositionLogo = "عمودی";
                         CompanyInfBacklogo = hndBackground.Value;
