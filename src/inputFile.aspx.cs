@@ -141,7 +141,7 @@ public partial class inputFile : System.Web.UI.Page
         Insert_Command.Connection = myConnection1;
         Insert_Command.CommandType = CommandType.Text;
         Insert_Command.Parameters.Add("@CompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
-        Insert_Command.Parameters.Add("@CompanyInfMainLandID", SqlDbType.NVarChar).Value = Dropmainland.SelectedValue.ToArray();
+        Insert_Command.Parameters.Add("@CompanyInfMainLandID", SqlDbType.NVarChar).Value = this.Dropmainland.SelectedValue.ToString();
         Insert_Command.Parameters.Add("@CompanyInfCountryID", SqlDbType.NVarChar).Value = this.Dropcountry.SelectedValue.ToString();
         Insert_Command.Parameters.Add("@CompanyInfGroupID", SqlDbType.NVarChar).Value = this.DrpCompanyInfGroupID.SelectedValue.ToString();
         Insert_Command.Parameters.Add("@CompanyInfUserID", SqlDbType.NVarChar).Value = "d4919080-a781-4f4a-b50a-6998aa6a43d2";
