@@ -107,8 +107,7 @@ public partial class inputFile : System.Web.UI.Page
     protected void Button1_Click(object sender, EventArgs e)
     {
         //////// ایجاد کد یکتا
-        Guid Response_MaxID = System.Guid.NewGuid();
-        string showMaxID = Response_MaxID.ToString();
+        string showMaxID = System.Guid.NewGuid().ToString();
         BussinessRules.injection Function = new BussinessRules.injection();
 
 
