@@ -107,7 +107,7 @@ public partial class inputFile : System.Web.UI.Page
     protected void Button1_Click(object sender, EventArgs e)
     {
         //////// ایجاد کد یکتا
-        string showMaxID = System.Guid.NewGuid().ToString();
+        string CompanyInfID = System.Guid.NewGuid().ToString();
         BussinessRules.injection Function = new BussinessRules.injection();
 
 
@@ -139,7 +139,7 @@ public partial class inputFile : System.Web.UI.Page
         myConnection1.Open();
         Insert_Command.Connection = myConnection1;
         Insert_Command.CommandType = CommandType.Text;
-        Insert_Command.Parameters.Add("@CompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
+        Insert_Command.Parameters.Add("@CompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
         Insert_Command.Parameters.Add("@CompanyInfMainLandID", SqlDbType.NVarChar).Value = this.Dropmainland.SelectedValue.ToString();
         Insert_Command.Parameters.Add("@CompanyInfCountryID", SqlDbType.NVarChar).Value = this.Dropcountry.SelectedValue.ToString();
         Insert_Command.Parameters.Add("@CompanyInfGroupID", SqlDbType.NVarChar).Value = this.DrpCompanyInfGroupID.SelectedValue.ToString();
@@ -205,8 +205,8 @@ public partial class inputFile : System.Web.UI.Page
                 }
                 else
                 {
-                    ParsICTImage.ParsICTImage.IMG_ResizeBiGLit(this.FileUploadBannerUp, 1000, 320, @"\List_Images\Temp\", @"\List_Images\Up\", showMaxID);
-                    System.IO.File.Delete(Server.MapPath(Request.ApplicationPath) + @"\List_Images\Temp\" + showMaxID + FileType);
+                    ParsICTImage.ParsICTImage.IMG_ResizeBiGLit(this.FileUploadBannerUp, 1000, 320, @"\List_Images\Temp\", @"\List_Images\Up\", CompanyInfID);
+                    System.IO.File.Delete(Server.MapPath(Request.ApplicationPath) + @"\List_Images\Temp\" + CompanyInfID + FileType);
 
                     //////////////// ثبت تصویر
                     SqlCommand Insert_Command3 = new SqlCommand();
@@ -217,9 +217,9 @@ public partial class inputFile : System.Web.UI.Page
                     myConnection3.Open();
                     Insert_Command3.Connection = myConnection3;
                     Insert_Command3.CommandType = CommandType.Text;
-                    Insert_Command3.Parameters.Add("@ValtanorCompanyInfImageID", SqlDbType.NVarChar).Value = showMaxID + "-Pic1";
-                    Insert_Command3.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
-                    Insert_Command3.Parameters.Add("@ValtanorCompanyInfImageFile", SqlDbType.NVarChar).Value = @"\List_Images\Up\" + showMaxID;
+                    Insert_Command3.Parameters.Add("@ValtanorCompanyInfImageID", SqlDbType.NVarChar).Value = CompanyInfID + "-Pic1";
+                    Insert_Command3.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
+                    Insert_Command3.Parameters.Add("@ValtanorCompanyInfImageFile", SqlDbType.NVarChar).Value = @"\List_Images\Up\" + CompanyInfID;
                     Insert_Command3.Parameters.Add("@ValtanorCompanyInfImageFileType", SqlDbType.NVarChar).Value = FileType;
                     Insert_Command3.Parameters.Add("@ValtanorCompanyInfImageHint", SqlDbType.NVarChar).Value = this.TXTFileUploadBannerUp.Text;
                     Insert_Command3.Parameters.Add("@ValtanorCompanyInfImageType", SqlDbType.NVarChar).Value = "1";
@@ -256,8 +256,8 @@ public partial class inputFile : System.Web.UI.Page
                 }
                 else
                 {
-                    ParsICTImage.ParsICTImage.IMG_ResizeBiGLit(this.FileUploadLogo, 150, 150, @"\List_Images\Temp\", @"\List_Images\Logo\", showMaxID);
-                    System.IO.File.Delete(Server.MapPath(Request.ApplicationPath) + @"\List_Images\Temp\" + showMaxID + FileType);
+                    ParsICTImage.ParsICTImage.IMG_ResizeBiGLit(this.FileUploadLogo, 150, 150, @"\List_Images\Temp\", @"\List_Images\Logo\", CompanyInfID);
+                    System.IO.File.Delete(Server.MapPath(Request.ApplicationPath) + @"\List_Images\Temp\" + CompanyInfID + FileType);
 
 
                     //////////////// ثبت تصویر
@@ -269,9 +269,9 @@ public partial class inputFile : System.Web.UI.Page
                     myConnection4.Open();
                     Insert_Command4.Connection = myConnection4;
                     Insert_Command4.CommandType = CommandType.Text;
-                    Insert_Command4.Parameters.Add("@ValtanorCompanyInfImageID", SqlDbType.NVarChar).Value = showMaxID + "-Pic0";
-                    Insert_Command4.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
-                    Insert_Command4.Parameters.Add("@ValtanorCompanyInfImageFile", SqlDbType.NVarChar).Value = @"\List_Images\Logo\" + showMaxID;
+                    Insert_Command4.Parameters.Add("@ValtanorCompanyInfImageID", SqlDbType.NVarChar).Value = CompanyInfID + "-Pic0";
+                    Insert_Command4.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
+                    Insert_Command4.Parameters.Add("@ValtanorCompanyInfImageFile", SqlDbType.NVarChar).Value = @"\List_Images\Logo\" + CompanyInfID;
                     Insert_Command4.Parameters.Add("@ValtanorCompanyInfImageFileType", SqlDbType.NVarChar).Value = FileType;
                     Insert_Command4.Parameters.Add("@ValtanorCompanyInfImageHint", SqlDbType.NVarChar).Value = this.TXTFileUploadLogo.Text;
                     Insert_Command4.Parameters.Add("@ValtanorCompanyInfImageType", SqlDbType.NVarChar).Value = "0";
@@ -309,8 +309,8 @@ public partial class inputFile : System.Web.UI.Page
                 else
                 {
                     ////// تغییر سایز تصویر
-                    ParsICTImage.ParsICTImage.IMG_ResizeBiGLit(this.FileUploadimg1, 732, 355, @"\List_Images\Temp\", @"\List_Images\ImageGallery\", showMaxID + "img1");
-                    System.IO.File.Delete(Server.MapPath(Request.ApplicationPath) + @"\List_Images\Temp\" + showMaxID + "img1" + FileType);
+                    ParsICTImage.ParsICTImage.IMG_ResizeBiGLit(this.FileUploadimg1, 732, 355, @"\List_Images\Temp\", @"\List_Images\ImageGallery\", CompanyInfID + "img1");
+                    System.IO.File.Delete(Server.MapPath(Request.ApplicationPath) + @"\List_Images\Temp\" + CompanyInfID + "img1" + FileType);
 
                     //////////////// ثبت تصویر
                     SqlCommand Insert_Command9 = new SqlCommand();
@@ -321,9 +321,9 @@ public partial class inputFile : System.Web.UI.Page
                     myConnection9.Open();
                     Insert_Command9.Connection = myConnection9;
                     Insert_Command9.CommandType = CommandType.Text;
-                    Insert_Command9.Parameters.Add("@ValtanorCompanyInfImageID", SqlDbType.NVarChar).Value = showMaxID + "-img1";
-                    Insert_Command9.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
-                    Insert_Command9.Parameters.Add("@ValtanorCompanyInfImageFile", SqlDbType.NVarChar).Value = @"\List_Images\ImageGallery\" + showMaxID + "img1";
+                    Insert_Command9.Parameters.Add("@ValtanorCompanyInfImageID", SqlDbType.NVarChar).Value = CompanyInfID + "-img1";
+                    Insert_Command9.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
+                    Insert_Command9.Parameters.Add("@ValtanorCompanyInfImageFile", SqlDbType.NVarChar).Value = @"\List_Images\ImageGallery\" + CompanyInfID + "img1";
                     Insert_Command9.Parameters.Add("@ValtanorCompanyInfImageFileType", SqlDbType.NVarChar).Value = FileType;
                     Insert_Command9.Parameters.Add("@ValtanorCompanyInfImageHint", SqlDbType.NVarChar).Value = this.TXTFileUploadimg1.Text;
                     Insert_Command9.Parameters.Add("@ValtanorCompanyInfImageType", SqlDbType.NVarChar).Value = "2";
@@ -362,8 +362,8 @@ public partial class inputFile : System.Web.UI.Page
                 {
 
                     ////// تغییر سایز تصویر
-                    ParsICTImage.ParsICTImage.IMG_ResizeBiGLit(this.FileUploadimg2, 732, 355, @"\List_Images\Temp\", @"\List_Images\ImageGallery\", showMaxID + "img2");
-                    System.IO.File.Delete(Server.MapPath(Request.ApplicationPath) + @"\List_Images\Temp\" + showMaxID + "img2" + FileType);
+                    ParsICTImage.ParsICTImage.IMG_ResizeBiGLit(this.FileUploadimg2, 732, 355, @"\List_Images\Temp\", @"\List_Images\ImageGallery\", CompanyInfID + "img2");
+                    System.IO.File.Delete(Server.MapPath(Request.ApplicationPath) + @"\List_Images\Temp\" + CompanyInfID + "img2" + FileType);
 
 
                     //////////////// ثبت تصویر
@@ -375,9 +375,9 @@ public partial class inputFile : System.Web.UI.Page
                     myConnection10.Open();
                     Insert_Command10.Connection = myConnection10;
                     Insert_Command10.CommandType = CommandType.Text;
-                    Insert_Command10.Parameters.Add("@ValtanorCompanyInfImageID", SqlDbType.NVarChar).Value = showMaxID + "-img2";
-                    Insert_Command10.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
-                    Insert_Command10.Parameters.Add("@ValtanorCompanyInfImageFile", SqlDbType.NVarChar).Value = @"\List_Images\ImageGallery\" + showMaxID + "img2";
+                    Insert_Command10.Parameters.Add("@ValtanorCompanyInfImageID", SqlDbType.NVarChar).Value = CompanyInfID + "-img2";
+                    Insert_Command10.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
+                    Insert_Command10.Parameters.Add("@ValtanorCompanyInfImageFile", SqlDbType.NVarChar).Value = @"\List_Images\ImageGallery\" + CompanyInfID + "img2";
                     Insert_Command10.Parameters.Add("@ValtanorCompanyInfImageFileType", SqlDbType.NVarChar).Value = FileType;
                     Insert_Command10.Parameters.Add("@ValtanorCompanyInfImageHint", SqlDbType.NVarChar).Value = this.TXTFileUploadimg2.Text;
                     Insert_Command10.Parameters.Add("@ValtanorCompanyInfImageType", SqlDbType.NVarChar).Value = "2";
@@ -415,8 +415,8 @@ public partial class inputFile : System.Web.UI.Page
                 else
                 {
                     ////// تغییر سایز تصویر
-                    ParsICTImage.ParsICTImage.IMG_ResizeBiGLit(this.FileUploadimgGroup, 370, 293, @"\List_Images\Temp\", @"\List_Images\Group\", showMaxID);
-                    System.IO.File.Delete(Server.MapPath(Request.ApplicationPath) + @"\List_Images\Temp\" + showMaxID + FileType);
+                    ParsICTImage.ParsICTImage.IMG_ResizeBiGLit(this.FileUploadimgGroup, 370, 293, @"\List_Images\Temp\", @"\List_Images\Group\", CompanyInfID);
+                    System.IO.File.Delete(Server.MapPath(Request.ApplicationPath) + @"\List_Images\Temp\" + CompanyInfID + FileType);
 
                     //////////////// ثبت تصویر
                     SqlCommand Insert_Command5 = new SqlCommand();
@@ -427,9 +427,9 @@ public partial class inputFile : System.Web.UI.Page
                     myConnection5.Open();
                     Insert_Command5.Connection = myConnection5;
                     Insert_Command5.CommandType = CommandType.Text;
-                    Insert_Command5.Parameters.Add("@ValtanorCompanyInfImageID", SqlDbType.NVarChar).Value = showMaxID + "-Pic3";
-                    Insert_Command5.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
-                    Insert_Command5.Parameters.Add("@ValtanorCompanyInfImageFile", SqlDbType.NVarChar).Value = @"\List_Images\Group\" + showMaxID;
+                    Insert_Command5.Parameters.Add("@ValtanorCompanyInfImageID", SqlDbType.NVarChar).Value = CompanyInfID + "-Pic3";
+                    Insert_Command5.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
+                    Insert_Command5.Parameters.Add("@ValtanorCompanyInfImageFile", SqlDbType.NVarChar).Value = @"\List_Images\Group\" + CompanyInfID;
                     Insert_Command5.Parameters.Add("@ValtanorCompanyInfImageFileType", SqlDbType.NVarChar).Value = FileType;
                     Insert_Command5.Parameters.Add("@ValtanorCompanyInfImageHint", SqlDbType.NVarChar).Value = this.TXTFileUploadimgGroup.Text;
                     Insert_Command5.Parameters.Add("@ValtanorCompanyInfImageType", SqlDbType.NVarChar).Value = "3";
@@ -458,8 +458,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection1SocialNetwork.Open();
             Insert_CommandSN.Connection = myConnection1SocialNetwork;
             Insert_CommandSN.CommandType = CommandType.Text;
-            Insert_CommandSN.Parameters.Add("@ValtanorCompanyInfSocialID", SqlDbType.NVarChar).Value = showMaxID + "-Insta";
-            Insert_CommandSN.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
+            Insert_CommandSN.Parameters.Add("@ValtanorCompanyInfSocialID", SqlDbType.NVarChar).Value = CompanyInfID + "-Insta";
+            Insert_CommandSN.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
             Insert_CommandSN.Parameters.Add("@ValtanorCompanyInfSocialAddress", SqlDbType.NVarChar).Value = this.TXTInsta.Text;
             Insert_CommandSN.Parameters.Add("@ValtanorCompanyInfSocialType", SqlDbType.NVarChar).Value = "0";
             Insert_CommandSN.ExecuteNonQuery();
@@ -478,8 +478,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection2SocialNetwork.Open();
             Insert_CommandSN2.Connection = myConnection2SocialNetwork;
             Insert_CommandSN2.CommandType = CommandType.Text;
-            Insert_CommandSN2.Parameters.Add("@ValtanorCompanyInfSocialID", SqlDbType.NVarChar).Value = showMaxID + "-Telegram";
-            Insert_CommandSN2.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
+            Insert_CommandSN2.Parameters.Add("@ValtanorCompanyInfSocialID", SqlDbType.NVarChar).Value = CompanyInfID + "-Telegram";
+            Insert_CommandSN2.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
             Insert_CommandSN2.Parameters.Add("@ValtanorCompanyInfSocialAddress", SqlDbType.NVarChar).Value = this.TXTTelegram.Text;
             Insert_CommandSN2.Parameters.Add("@ValtanorCompanyInfSocialType", SqlDbType.NVarChar).Value = "1";
             Insert_CommandSN2.ExecuteNonQuery();
@@ -498,8 +498,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection3SocialNetwork.Open();
             Insert_CommandSN3.Connection = myConnection3SocialNetwork;
             Insert_CommandSN3.CommandType = CommandType.Text;
-            Insert_CommandSN3.Parameters.Add("@ValtanorCompanyInfSocialID", SqlDbType.NVarChar).Value = showMaxID + "-FaceBook";
-            Insert_CommandSN3.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
+            Insert_CommandSN3.Parameters.Add("@ValtanorCompanyInfSocialID", SqlDbType.NVarChar).Value = CompanyInfID + "-FaceBook";
+            Insert_CommandSN3.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
             Insert_CommandSN3.Parameters.Add("@ValtanorCompanyInfSocialAddress", SqlDbType.NVarChar).Value = this.TXTFaceBook.Text;
             Insert_CommandSN3.Parameters.Add("@ValtanorCompanyInfSocialType", SqlDbType.NVarChar).Value = "2";
             Insert_CommandSN3.ExecuteNonQuery();
@@ -518,8 +518,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection4SocialNetwork.Open();
             Insert_CommandSN4.Connection = myConnection4SocialNetwork;
             Insert_CommandSN4.CommandType = CommandType.Text;
-            Insert_CommandSN4.Parameters.Add("@ValtanorCompanyInfSocialID", SqlDbType.NVarChar).Value = showMaxID + "-twitter";
-            Insert_CommandSN4.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
+            Insert_CommandSN4.Parameters.Add("@ValtanorCompanyInfSocialID", SqlDbType.NVarChar).Value = CompanyInfID + "-twitter";
+            Insert_CommandSN4.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
             Insert_CommandSN4.Parameters.Add("@ValtanorCompanyInfSocialAddress", SqlDbType.NVarChar).Value = this.TXTtwitter.Text;
             Insert_CommandSN4.Parameters.Add("@ValtanorCompanyInfSocialType", SqlDbType.NVarChar).Value = "3";
             Insert_CommandSN4.ExecuteNonQuery();
@@ -538,8 +538,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection5SocialNetwork.Open();
             Insert_CommandSN5.Connection = myConnection5SocialNetwork;
             Insert_CommandSN5.CommandType = CommandType.Text;
-            Insert_CommandSN5.Parameters.Add("@ValtanorCompanyInfSocialID", SqlDbType.NVarChar).Value = showMaxID + "-Linkdin";
-            Insert_CommandSN5.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
+            Insert_CommandSN5.Parameters.Add("@ValtanorCompanyInfSocialID", SqlDbType.NVarChar).Value = CompanyInfID + "-Linkdin";
+            Insert_CommandSN5.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
             Insert_CommandSN5.Parameters.Add("@ValtanorCompanyInfSocialAddress", SqlDbType.NVarChar).Value = this.TXTLinkdin.Text;
             Insert_CommandSN5.Parameters.Add("@ValtanorCompanyInfSocialType", SqlDbType.NVarChar).Value = "4";
             Insert_CommandSN5.ExecuteNonQuery();
@@ -554,8 +554,8 @@ public partial class inputFile : System.Web.UI.Page
         myConnection1.Open();
         Insert_Command.Connection = myConnection1;
         Insert_Command.CommandType = CommandType.Text;
-        Insert_Command.Parameters.Add("@statisticsID", SqlDbType.NVarChar).Value = showMaxID + "-c2";
-        Insert_Command.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
+        Insert_Command.Parameters.Add("@statisticsID", SqlDbType.NVarChar).Value = CompanyInfID + "-c2";
+        Insert_Command.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
         Insert_Command.Parameters.Add("@statisticsType", SqlDbType.NChar).Value = "0";
         Insert_Command.Parameters.Add("@statisticsCount", SqlDbType.Int).Value = 1;
         Insert_Command.ExecuteNonQuery();
@@ -570,8 +570,8 @@ public partial class inputFile : System.Web.UI.Page
         myConnection2.Open();
         Insert_Command2.Connection = myConnection2;
         Insert_Command2.CommandType = CommandType.Text;
-        Insert_Command2.Parameters.Add("@statisticsID", SqlDbType.NVarChar).Value = showMaxID + "-c1";
-        Insert_Command2.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = showMaxID;
+        Insert_Command2.Parameters.Add("@statisticsID", SqlDbType.NVarChar).Value = CompanyInfID + "-c1";
+        Insert_Command2.Parameters.Add("@ValtanorCompanyInfID", SqlDbType.NVarChar).Value = CompanyInfID;
         Insert_Command2.Parameters.Add("@statisticsType", SqlDbType.NChar).Value = "1";
         Insert_Command2.Parameters.Add("@statisticsCount", SqlDbType.Int).Value = 1;
         Insert_Command2.ExecuteNonQuery();
@@ -596,8 +596,8 @@ public partial class inputFile : System.Web.UI.Page
                 insert3_Command.CommandType = CommandType.Text;
                 sql = " INSERT INTO ValtanorKeywordCoInf ([ValtanorKeywordCoInfID],[ValtanorKeywordNameID],[ValtanorKeywordCoID]) VALUES (@ValtanorKeywordCoInfID,@ValtanorKeywordNameID,@ValtanorKeywordCoID)";
                 insert3_Command.CommandText = sql;
-                insert3_Command.Parameters.Add("@ValtanorKeywordCoInfID", SqlDbType.NVarChar).Value = showMaxID + "-" + ch.ToString();
-                insert3_Command.Parameters.Add("@ValtanorKeywordNameID", SqlDbType.NVarChar).Value = showMaxID;
+                insert3_Command.Parameters.Add("@ValtanorKeywordCoInfID", SqlDbType.NVarChar).Value = CompanyInfID + "-" + ch.ToString();
+                insert3_Command.Parameters.Add("@ValtanorKeywordNameID", SqlDbType.NVarChar).Value = CompanyInfID;
                 insert3_Command.Parameters.Add("@ValtanorKeywordCoID", SqlDbType.NVarChar).Value = CHKValtanorKeyword.Items[i].Value.ToString();
                 insert3_Command.ExecuteNonQuery();
                 myConnection3.Close();
@@ -621,8 +621,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection1SocialNetwork1.Open();
             Insert_CommandSN1.Connection = myConnection1SocialNetwork1;
             Insert_CommandSN1.CommandType = CommandType.Text;
-            Insert_CommandSN1.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = showMaxID + "-d1";
-            Insert_CommandSN1.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = showMaxID;
+            Insert_CommandSN1.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = CompanyInfID + "-d1";
+            Insert_CommandSN1.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = CompanyInfID;
             Insert_CommandSN1.Parameters.Add("@CoInfDayTime", SqlDbType.NVarChar).Value = "1";
             Insert_CommandSN1.Parameters.Add("@CoInfDayTimeStart", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime1From.SelectedValue.ToString();
             Insert_CommandSN1.Parameters.Add("@CoInfDayTimeEnd", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime1To.SelectedValue.ToString();
@@ -642,8 +642,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection1SocialNetwork2.Open();
             Insert_CommandSN2.Connection = myConnection1SocialNetwork2;
             Insert_CommandSN2.CommandType = CommandType.Text;
-            Insert_CommandSN2.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value =  showMaxID + "-d2";
-            Insert_CommandSN2.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = showMaxID;
+            Insert_CommandSN2.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value =  CompanyInfID + "-d2";
+            Insert_CommandSN2.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = CompanyInfID;
             Insert_CommandSN2.Parameters.Add("@CoInfDayTime", SqlDbType.NVarChar).Value = "2";
             Insert_CommandSN2.Parameters.Add("@CoInfDayTimeStart", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime2From.SelectedValue.ToString();
             Insert_CommandSN2.Parameters.Add("@CoInfDayTimeEnd", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime2To.SelectedValue.ToString();
@@ -663,8 +663,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection1SocialNetwork3.Open();
             Insert_CommandSN3.Connection = myConnection1SocialNetwork3;
             Insert_CommandSN3.CommandType = CommandType.Text;
-            Insert_CommandSN3.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = showMaxID + "-d3";
-            Insert_CommandSN3.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = showMaxID;
+            Insert_CommandSN3.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = CompanyInfID + "-d3";
+            Insert_CommandSN3.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = CompanyInfID;
             Insert_CommandSN3.Parameters.Add("@CoInfDayTime", SqlDbType.NVarChar).Value = "3";
             Insert_CommandSN3.Parameters.Add("@CoInfDayTimeStart", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime3From.SelectedValue.ToString();
             Insert_CommandSN3.Parameters.Add("@CoInfDayTimeEnd", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime3To.SelectedValue.ToString();
@@ -684,8 +684,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection1SocialNetwork4.Open();
             Insert_CommandSN4.Connection = myConnection1SocialNetwork4;
             Insert_CommandSN4.CommandType = CommandType.Text;
-            Insert_CommandSN4.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = showMaxID + "-d4";
-            Insert_CommandSN4.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = showMaxID;
+            Insert_CommandSN4.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = CompanyInfID + "-d4";
+            Insert_CommandSN4.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = CompanyInfID;
             Insert_CommandSN4.Parameters.Add("@CoInfDayTime", SqlDbType.NVarChar).Value = "4";
             Insert_CommandSN4.Parameters.Add("@CoInfDayTimeStart", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime4From.SelectedValue.ToString();
             Insert_CommandSN4.Parameters.Add("@CoInfDayTimeEnd", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime4To.SelectedValue.ToString();
@@ -706,8 +706,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection1SocialNetwork5.Open();
             Insert_CommandSN5.Connection = myConnection1SocialNetwork5;
             Insert_CommandSN5.CommandType = CommandType.Text;
-            Insert_CommandSN5.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = showMaxID + "-d5";
-            Insert_CommandSN5.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = showMaxID;
+            Insert_CommandSN5.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = CompanyInfID + "-d5";
+            Insert_CommandSN5.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = CompanyInfID;
             Insert_CommandSN5.Parameters.Add("@CoInfDayTime", SqlDbType.NVarChar).Value = "5";
             Insert_CommandSN5.Parameters.Add("@CoInfDayTimeStart", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime5From.SelectedValue.ToString();
             Insert_CommandSN5.Parameters.Add("@CoInfDayTimeEnd", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime5To.SelectedValue.ToString();
@@ -727,8 +727,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection1SocialNetwork6.Open();
             Insert_CommandSN6.Connection = myConnection1SocialNetwork6;
             Insert_CommandSN6.CommandType = CommandType.Text;
-            Insert_CommandSN6.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = showMaxID + "-d6";
-            Insert_CommandSN6.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value =  showMaxID;
+            Insert_CommandSN6.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = CompanyInfID + "-d6";
+            Insert_CommandSN6.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value =  CompanyInfID;
             Insert_CommandSN6.Parameters.Add("@CoInfDayTime", SqlDbType.NVarChar).Value = "6";
             Insert_CommandSN6.Parameters.Add("@CoInfDayTimeStart", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime6From.SelectedValue.ToString();
             Insert_CommandSN6.Parameters.Add("@CoInfDayTimeEnd", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime6To.SelectedValue.ToString();
@@ -748,8 +748,8 @@ public partial class inputFile : System.Web.UI.Page
             myConnection1SocialNetwork7.Open();
             Insert_CommandSN7.Connection = myConnection1SocialNetwork7;
             Insert_CommandSN7.CommandType = CommandType.Text;
-            Insert_CommandSN7.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = showMaxID + "-d7";
-            Insert_CommandSN7.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = showMaxID;
+            Insert_CommandSN7.Parameters.Add("@CoInfDayTimeID", SqlDbType.NVarChar).Value = CompanyInfID + "-d7";
+            Insert_CommandSN7.Parameters.Add("@CoInfDayTimeCoID", SqlDbType.NVarChar).Value = CompanyInfID;
             Insert_CommandSN7.Parameters.Add("@CoInfDayTime", SqlDbType.NVarChar).Value = "7";
             Insert_CommandSN7.Parameters.Add("@CoInfDayTimeStart", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime7From.SelectedValue.ToString();
             Insert_CommandSN7.Parameters.Add("@CoInfDayTimeEnd", SqlDbType.NVarChar).Value = this.DrpCompanyInfDayTime7To.SelectedValue.ToString();
