@@ -118,14 +118,14 @@ public partial class inputFile : System.Web.UI.Page
         SqlConnection myConnection = new SqlConnection(DBManager.DBConnection.Cnn);
         SqlDataAdapter myCommand = new SqlDataAdapter("SELECT MAX(CompanyInfCode) FROM ValtanorCompanyInf", myConnection);
         myCommand.Fill(ds);
-        int c;
+        int CompanyInfCode;
         try
         {
-            c = Convert.ToInt32(ds.Tables[0].Rows[0].ItemArray[0]) + 1;
+            CompanyInfCode = Convert.ToInt32(ds.Tables[0].Rows[0].ItemArray[0]) + 1;
         }
         catch
         {
-            c = 100;
+            CompanyInfCode = 100;
         }
         myConnection.Close();
         ds.Dispose();
@@ -146,7 +146,7 @@ public partial class inputFile : System.Web.UI.Page
         Insert_Command.Parameters.Add("@CompanyInfUserID", SqlDbType.NVarChar).Value = "d4919080-a781-4f4a-b50a-6998aa6a43d2";
         Insert_Command.Parameters.Add("@CompanyInfName", SqlDbType.NVarChar).Value = this.TXTCompanyInfName.Text;
         
-        Insert_Command.Parameters.Add("@CompanyInfCode", SqlDbType.Int).Value = c;
+        Insert_Command.Parameters.Add("@CompanyInfCode", SqlDbType.Int).Value = CompanyInfCode;
         Insert_Command.Parameters.Add("@CompanyInfAbout", SqlDbType.NText).Value = this.TXTCompanyInfAbout.Text;
         Insert_Command.Parameters.Add("@CompanyInfServices", SqlDbType.NText).Value = this.TXTCompanyInfServices.Text;
         Insert_Command.Parameters.Add("@CompanyInfShortAbout", SqlDbType.NVarChar).Value = this.TXTCompanyInfShortAbout.Text;
@@ -579,9 +579,9 @@ public partial class inputFile : System.Web.UI.Page
         Insert_Command2.Dispose();
 
         ////// ثبت کلید واژه شرکت ها
-        int ch;
+        int KeywordNumber;
 
-        ch = 1;
+        KeywordNumber = 1;
 
         for (int i = 0; i < CHKValtanorKeyword.Items.Count; i++)
         {
@@ -596,13 +596,13 @@ public partial class inputFile : System.Web.UI.Page
                 insert3_Command.CommandType = CommandType.Text;
                 sql = " INSERT INTO ValtanorKeywordCoInf ([ValtanorKeywordCoInfID],[ValtanorKeywordNameID],[ValtanorKeywordCoID]) VALUES (@ValtanorKeywordCoInfID,@ValtanorKeywordNameID,@ValtanorKeywordCoID)";
                 insert3_Command.CommandText = sql;
-                insert3_Command.Parameters.Add("@ValtanorKeywordCoInfID", SqlDbType.NVarChar).Value = CompanyInfID + "-" + ch.ToString();
+                insert3_Command.Parameters.Add("@ValtanorKeywordCoInfID", SqlDbType.NVarChar).Value = CompanyInfID + "-" + KeywordNumber.ToString();
                 insert3_Command.Parameters.Add("@ValtanorKeywordNameID", SqlDbType.NVarChar).Value = CompanyInfID;
                 insert3_Command.Parameters.Add("@ValtanorKeywordCoID", SqlDbType.NVarChar).Value = CHKValtanorKeyword.Items[i].Value.ToString();
                 insert3_Command.ExecuteNonQuery();
                 myConnection3.Close();
                 insert3_Command.Dispose();
-                ch++;
+                KeywordNumber++;
             }
 
         }
