@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.Data;
-using System.Linq;
 
 public partial class inputFile : System.Web.UI.Page
 {
